@@ -81,7 +81,7 @@ namespace MelsaRa.Lanytix.WinApp.UIElements
 
         private void Hyperlink_RequestNavigate_Homepage(object sender, System.Windows.Navigation.RequestNavigateEventArgs e)
         {
-            Browser.OpenBrowser(LibEngine.Config.ProductURI.Homepage);
+            Browser.OpenBrowser(LibEngine.Config.ProductURI.HomeURI);
             e.Handled = true;
         }
     }

@@ -209,7 +209,7 @@ public partial class NavigationControl : UserControl
     /// </summary>
     /// <param name="sender">object</param>
     /// <param name="e">The event</param>
-    private void CollectionViewSource_Filter(object sender, FilterEventArgs e)
+    internal void CollectionViewSource_Filter(object sender, FilterEventArgs e)
     {
         // Items of any other type leave e.Accepted at the value the event arrived with.
         if (e.Item is LANDeviceViewModel p)
