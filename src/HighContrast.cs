@@ -28,7 +28,8 @@ namespace MelsaRa.Lanytix.WinApp
                 {
                     // A missing key (OpenSubKey gives null) or a non-numeric value falls into the
                     // catch, so the id reads as 0.
-                    return Convert.ToInt32(Microsoft.Win32.Registry.CurrentUser.OpenSubKey(REGKEY_HIGHCONTRAST).GetValue(REGVAL_THEMEID));
+                    using var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(REGKEY_HIGHCONTRAST);
+                    return Convert.ToInt32(key.GetValue(REGVAL_THEMEID));
 
                 }
                 catch

@@ -16,10 +16,18 @@ namespace MelsaRa.Lanytix.WinApp.UIElements
         }
 
         /// <summary>
-        /// Bindings to this registered property set it through SetValue directly and never reach
-        /// the CLR accessors below, which read and write the four text boxes.
+        /// Bindings to this registered property are two-way by default: a bound address is shown
+        /// in the four text boxes, and typed values flow back (null while a field is incomplete).
         /// </summary>
-        public static readonly DependencyProperty IPAddressProperty = DependencyProperty.Register("IPAddress", typeof(IPAddress), typeof(IPAddressControl));
+        public static readonly DependencyProperty IPAddressProperty = DependencyProperty.Register("IPAddress", typeof(IPAddress), typeof(IPAddressControl),
+            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) =>
+            {
+                var control = (IPAddressControl)d;
+                if (e.NewValue is IPAddress address && !address.Equals(control.IPAddress))
+                    control.IPAddress = address;
+            }));
+
+        bool _showing;
 
 
         public IPAddress IPAddress
@@ -46,10 +54,13 @@ namespace MelsaRa.Lanytix.WinApp.UIElements
                 // shown.
                 var bytes = value.GetAddressBytes();
 
+                _showing = true;
                 IP1.Text = bytes[0].ToString();
                 IP2.Text = bytes[1].ToString();
                 IP3.Text = bytes[2].ToString();
                 IP4.Text = bytes[3].ToString();
+                _showing = false;
+                SetCurrentValue(IPAddressProperty, value);
             }
         }
 
@@ -77,6 +88,8 @@ namespace MelsaRa.Lanytix.WinApp.UIElements
         /// </summary>
         private void TextChanged(object sender, TextChangedEventArgs e)
         {
+            if (!_showing)
+                SetCurrentValue(IPAddressProperty, IPAddress);
             RaiseChangedEvent();
         }
     }

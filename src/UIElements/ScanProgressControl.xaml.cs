@@ -23,16 +23,16 @@ namespace MelsaRa.Lanytix.WinApp.UIElements
 
         public void Start()
         {
-            // Queued on the dispatcher so worker threads may call this; the reset runs later on
-            // the UI thread, in call order with other updates.
+            // Queued on the dispatcher so worker threads may call this; the reset and the report
+            // of 0 run later on the UI thread, in call order with other updates.
             this.Dispatcher.BeginInvoke(new Action(() =>
             {
                 LastPercent = 0;
-                UpdateStatus(0);
 
                 Visibility = Visibility.Visible;
 
             }));
+            UpdateStatus(0);
         }
 
         public void End()
