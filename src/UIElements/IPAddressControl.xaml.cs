@@ -77,7 +77,7 @@ namespace MelsaRa.Lanytix.WinApp.UIElements
             RaiseEvent(new RoutedEventArgs(ChangedEvent));
         }
 
-        protected void OnAddClick()
+        protected void OnChanged()
         {
             RaiseChangedEvent();
         }
