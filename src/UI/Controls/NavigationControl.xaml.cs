@@ -212,20 +212,20 @@ public partial class NavigationControl : UserControl
     internal void CollectionViewSource_Filter(object sender, FilterEventArgs e)
     {
         // Items of any other type leave e.Accepted at the value the event arrived with.
-        if (e.Item is LANDeviceViewModel p)
+        if (e.Item is LANDeviceViewModel device)
         {
             // Clears SearchText and rejects the item up front, so a match from an earlier filter
             // pass does not keep its old search text.
-            p.SearchText = "";
+            device.SearchText = "";
             e.Accepted = false;
             if (!string.IsNullOrEmpty(Filter))
             {
                 // Accepts the item when Name or Description contains the filter, ignoring case;
                 // for example, a filter of "pri" matches a device named "Printer-01".
-                if (p.Name.ToLower(CultureInfo.InvariantCulture).IndexOf(Filter, StringComparison.InvariantCultureIgnoreCase) >= 0 || p.Description.ToLower(CultureInfo.InvariantCulture).IndexOf(Filter, StringComparison.InvariantCultureIgnoreCase) >= 0)
+                if (device.Name.ToLower(CultureInfo.InvariantCulture).IndexOf(Filter, StringComparison.InvariantCultureIgnoreCase) >= 0 || device.Description.ToLower(CultureInfo.InvariantCulture).IndexOf(Filter, StringComparison.InvariantCultureIgnoreCase) >= 0)
                 {
                     // Only matching items carry the filter text in SearchText.
-                    p.SearchText = Filter;
+                    device.SearchText = Filter;
                     e.Accepted = true;
                     return;
                 }
